@@ -1,0 +1,25 @@
+using Avalonia.Controls.Notifications;
+using Avalonia.Markup.Xaml;
+using Avalonia.ReactiveUI;
+using ALDEREL.Launcher.ViewModels;
+using Splat;
+
+namespace ALDEREL.Launcher.Views
+{
+    public class MainWindow : ReactiveWindow<MainWindowViewModel>
+    {
+        public MainWindow()
+        {
+            InitializeComponent();
+            // Registering this window's notification manager as a Splat constant lets the rest of
+            // the program show in-app notifications.
+            WindowNotificationManager manager = new(this);
+            Locator.CurrentMutable.RegisterConstant<WindowNotificationManager>(manager);
+        }
+
+        private void InitializeComponent()
+        {
+            AvaloniaXamlLoader.Load(this);
+        }
+    }
+}
