@@ -1,5 +1,5 @@
 using Avalonia.Markup.Xaml;
-using Avalonia.ReactiveUI;
+using ReactiveUI.Avalonia;
 using ALDEREL.Launcher.ViewModels;
 
 namespace ALDEREL.Launcher.Views;

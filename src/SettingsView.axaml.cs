@@ -1,6 +1,6 @@
-using System.Reactive.Disposables;
+using ReactiveUI.Primitives.Disposables;
 using Avalonia.Markup.Xaml;
-using Avalonia.ReactiveUI;
+using ReactiveUI.Avalonia;
 using ReactiveUI;
 using ALDEREL.Launcher.ViewModels;
 
@@ -18,7 +18,7 @@ public partial class SettingsView : ReactiveUserControl<SettingsViewModel>
     /// </summary>
     private void InitializeComponent()
     {
-        this.WhenActivated(disposables => { });
+        this.WhenActivated((MultipleDisposable disposables) => { });
         AvaloniaXamlLoader.Load(this);
     }
 }

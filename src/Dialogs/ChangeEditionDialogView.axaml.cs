@@ -1,5 +1,5 @@
 using Avalonia.Markup.Xaml;
-using Avalonia.ReactiveUI;
+using ReactiveUI.Avalonia;
 using ALDEREL.Launcher.ViewModels.Dialogs;
 
 namespace ALDEREL.Launcher.Views.Dialogs;
