@@ -1,6 +1,4 @@
-"""A plain stand-in for the ALDEREL game server: it serves the editions, loaded mods and profiles
-of a JSON file on 127.0.0.1 and keeps profiles in memory. Usage: python3 stubs/server.py [port] [data.json]
-"""
+"""A plain stand-in for the ALDEREL game server, keeping profiles in memory. Usage: server.py [port] [data.json]"""
 import json
 import sys
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
@@ -35,7 +33,7 @@ class Handler(BaseHTTPRequestHandler):
             return self.answer(409, f"Profile {name} exists already")
         if self.path == "/wipe" and name not in profiles:
             return self.answer(404, f"Unknown profile: {name}")
-        # A new or wiped profile starts in the edition with the mods loaded now.
+        # New and wiped profiles get the mods loaded now.
         profiles[name] = {"name": name, "edition": edition, "mods": data["mods"]}
         self.answer(200, f"Profile {name}: {edition}")
 

@@ -36,5 +36,9 @@ public abstract class ViewModelBase(IScreen hostScreen) : ReactiveObject, IRouta
     protected static ReactiveCommand<RxVoid, RxVoid> Command(Func<string> title, Func<string> action) =>
         Command(title, () => Task.FromResult(action()));
 
-    protected static void Open(string target) => Process.Start(new ProcessStartInfo(target) { UseShellExecute = true });
+    protected static void Open(string target)
+    {
+        try { Process.Start(new ProcessStartInfo(target) { UseShellExecute = true }); }
+        catch (Exception e) { Notify(target, e.Message, NotificationType.Error); }
+    }
 }

@@ -6,7 +6,6 @@ public record ALDERELMod(string Name, string Author, string Version, string Url,
 
 public record ALDERELProfile(List<ALDERELMod> Mods);
 
-// Active: loaded by the server now. Inactive: used by the profile, no longer loaded.
 public class ModsCollection(IEnumerable<ALDERELMod> loaded, IEnumerable<ALDERELMod> used)
 {
     public List<ALDERELMod> ActiveMods { get; } =
