@@ -17,5 +17,5 @@ public class RegisterDialogViewModel(string profileName, EditionCollection editi
 
 public class ChangeEditionDialogViewModel(EditionCollection editions) : ReactiveObject
 {
-    public EditionCollection editions { get; } = editions;
+    public EditionCollection Editions { get; } = editions;
 }
