@@ -13,8 +13,7 @@ namespace ALDEREL.Launcher.Views
             InitializeComponent();
             // Registering this window's notification manager as a Splat constant lets the rest of
             // the program show in-app notifications.
-            WindowNotificationManager manager = new(this);
-            Locator.CurrentMutable.RegisterConstant<WindowNotificationManager>(manager);
+            Locator.CurrentMutable.RegisterConstant(new WindowNotificationManager(this));
         }
 
         private void InitializeComponent()
